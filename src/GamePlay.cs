@@ -244,7 +244,7 @@ public class GamePlay : MonoBehaviour
 						{
 							AudioListener.volume =1;
 				isPause = false;
-				Time.timeScale = 0;
+				Time.timeScale = 1;
 				((FPSController)fpsController).enabled = true;
 				((FPSInputController)fpsInputController).enabled = true;
 				((GunHanddle)gunHandle).enabled = true;

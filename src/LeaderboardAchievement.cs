@@ -37,7 +37,7 @@ public class LeaderboardAchievement : MonoBehaviour
 	
 	public string HeadShotsLID;
 
-	private MenuManager menuScript;
+	private MenuScript menuScript;
 
 	public GUISkin leaderguiSkin;
 
@@ -55,7 +55,7 @@ public class LeaderboardAchievement : MonoBehaviour
 
 		PlayerPrefs.SetInt("PostScore", 1);
 
-		menuScript = GameObject.Find("Main Camera").GetComponent<MenuManager>();
+		menuScript = GameObject.Find("Main Camera").GetComponent<MenuScript>();
 	}
 
 	void OnGUI () 

@@ -2,6 +2,9 @@ using UnityEngine;
 
 public class MenuScript : MonoBehaviour
 {
+	// Dialog flags; LeaderboardAchievement draws nothing while one is set.
+	public bool isExit, isMission1, isMission2, isMission3, ishelp, isSettings, isEnergyRefill, isStore;
+
 	void Start ()
 	{
 		// Seeds defaults once per PlayerPrefs store. Levels 1 to 3 start unlocked.
