@@ -24,7 +24,7 @@ namespace UnityEngine
 	{
 		public Vector3 velocity;
 		public RigidbodyConstraints constraints;
-		public Vector3 position { get { return transform.position; } set { transform.position = value; } }
+		public Vector3 position { get { return transform.position; } }
 		public void AddForce(Vector3 force) { velocity += force * Time.fixedDeltaTime; }
 		public void MovePosition(Vector3 position) { transform.position = position; }
 	}
@@ -70,8 +70,10 @@ namespace UnityEngine
 			foreach (Rigidbody body in moving)
 			{
 				Collider mine = body.GetComponent<Collider>();
+				if (mine == null)
+					continue;
 				foreach (Collider other in colliders)
-					if (mine != null && other != mine && body.gameObject.activeInHierarchy && other.gameObject.activeInHierarchy
+					if (other != mine && body.gameObject.activeInHierarchy && other.gameObject.activeInHierarchy
 						&& Vector3.Distance(mine.transform.position, other.transform.position) < mine.radius + other.radius && contacts.Add((mine, other)))
 					{
 						contacts.Add((other, mine));

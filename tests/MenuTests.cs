@@ -46,6 +46,7 @@ public class MenuTests : GameTest
 		Load(0);
 		var platform = Assert.IsType<PlayGamesPlatform>(Social.Active);
 		Assert.True(Social.localUser.authenticated);
+		Assert.Equal(1, PlayerPrefs.GetInt("OnceOnly"));
 		Assert.Equal(5, platform.scores.Count);
 		PlayerPrefs.SetInt("HeadShots", 50);
 		PlayerPrefs.SetInt("Level4", 2);
