@@ -204,6 +204,7 @@ public class GamePlayScript : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
+		GamePlay.playerHealth = PlayerHealth;
 		
 		if(!alreadyPlayed && FPSInputController.attack && PlayerPrefs.GetInt("Music") == 1)
 		{

@@ -117,7 +117,7 @@ public class HudTests : LevelTest
 		Assert.True(hud.isGameOver);
 		Assert.True(Drawn("MissionFail"));
 		Assert.Equal(1, PlayerPrefs.GetInt("LevelsFailedMax"));
-		Assert.Equal(1, Logged("interstitial shown"));
+		Assert.Equal(1, Logged("interstitial shown (ca-app-pub"));
 		Tap(0.35f, 0.6f);
 		Assert.Equal(100, PlayerPrefs.GetInt("AmmoPacks"));
 		Assert.NotSame(hud, Get<GamePlayScript>("GamePlayManager"));
@@ -161,7 +161,7 @@ public class HudTests : LevelTest
 		Start();
 		Assert.Equal(0, AudioListener.volume);
 		Assert.False(Get<AudioSource>("Music").enabled);
-		GamePlay.playerHealth = 150;
+		hud.PlayerHealth = 150;
 		Frames(3);
 		Assert.Equal(1, Logged("plays once zombieAttack1"));
 	}
@@ -172,7 +172,7 @@ public class HudTests : LevelTest
 		Start(4);
 		Assert.True(Drawn("Score : 0"));
 		GamePlay.score = 7;
-		GamePlay.playerHealth = 0;
+		hud.PlayerHealth = 0;
 		Frames(1);
 		Assert.Equal(7, PlayerPrefs.GetInt("bestScore"));
 		Assert.True(Drawn("levelFail"));
