@@ -33,7 +33,7 @@ public AudioClip HeliRocketFireSound;
 			}
 			
 		}
-		else if ((collision.gameObject.tag == "Terrain" || collision.gameObject.tag == "untagged" ))
+		else if ((collision.gameObject.tag == "Terrain" || collision.gameObject.tag == "Untagged" ))
 		{
 			bullet.gameObject.SetActive(false);
 			GameObject bulletExplosion = Instantiate(prefebExplosion,transform.position,transform.rotation) as GameObject;

@@ -234,7 +234,7 @@ public class GamePlay : MonoBehaviour
 
 				GUI.DrawTexture (new Rect (0, 0, Screen.width, Screen.height), gamePause);
 
-				if (isPause == true) {
+				if (isPause == false) {
 						Time.timeScale = 1;
 				}
 

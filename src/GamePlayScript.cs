@@ -297,7 +297,7 @@ public class GamePlayScript : MonoBehaviour {
 				if(GUI.Button(new Rect(Screen.width * 0.312f, Screen.height * 0.335f, Screen.width * 0.07f, Screen.height * 0.07f), "", pauseMenuSkin.customStyles[0]))
 				{
 					PlayerPrefs.SetInt("Music", 0);
-					AudioListener.volume = 0f;
+					pauseBackgroundMusic();
 					PlayerPrefs.Save();
 				}
 			}
@@ -307,7 +307,7 @@ public class GamePlayScript : MonoBehaviour {
 				if(GUI.Button(new Rect(Screen.width * 0.312f, Screen.height * 0.335f, Screen.width * 0.07f, Screen.height * 0.07f), "", pauseMenuSkin.customStyles[0]))
 				{
 					PlayerPrefs.SetInt("Music", 1);
-					AudioListener.volume = 1f;
+					playBackgroundMusic();
 					PlayerPrefs.Save();
 				}
 			}

@@ -21,7 +21,7 @@ public class Health : MonoBehaviour {
 	private float btnHealthHeight;
 	/// <summary>
 	/// Shared across all instances. Exactly 105 leaves the bar at the currentHealth set in Start
-	/// (100). Any other positive value is copied into currentHealth.
+	/// (100). Any other value from 0 up is copied into currentHealth.
 	/// </summary>
 	public static float playerHealth = 105.00f;
 	private float newBarWidth;
@@ -74,7 +74,7 @@ public class Health : MonoBehaviour {
 		Vector2 pos= (Vector2)Camera.main.WorldToScreenPoint(wantedPos);
 		print(tisekato);
 		left=pos.x;
-		top=pos.y;
+		top=Screen.height-pos.y;
 		
 		
 	}
@@ -84,7 +84,7 @@ public class Health : MonoBehaviour {
 	{
 		
 		
-		if ( playerHealth> 0 )
+		if ( playerHealth>= 0 )
 		{
 			if ( playerHealth== 105)
 			{

@@ -98,16 +98,15 @@ public class MarineTroopHitDownToRun : MonoBehaviour
 	/// <summary>
 	/// Started from Start for every enemy type, repeating every 5, 6 or 7 s; Range(int,int)
 	/// excludes 8 and the interval is drawn once. A repeat is stepped to the next index with
-	/// wraparound: with Length 4, a repeated 3 becomes 0. An empty terroristPoints makes the modulo
-	/// divide by zero. Boss indexes bossPoints with this same value, so bossPoints needs at least
-	/// as many entries.
+	/// wraparound: with Length 4, a repeated 3 becomes 0. An empty terroristPoints keeps index 0.
+	/// Boss indexes bossPoints with this same value, so bossPoints needs at least as many entries.
 	/// </summary>
 	void changePosition()
 	{
 		moveNextPoint = true;
 		int lastPoint = randomPoint;
 		randomPoint = UnityEngine.Random.Range(0,terroristPoints.Length);
-		if(randomPoint == lastPoint)
+		if(randomPoint == lastPoint && terroristPoints.Length > 0)
 		{
 			randomPoint++;
 			randomPoint = randomPoint % terroristPoints.Length;
@@ -126,7 +125,8 @@ void Spark()
 		// Speed 0 freezes the clips in place. resumeAnimation restores them only when attack speed
 		// is exactly 0.
 		animation[attackAnim.name].speed = 0;
-		animation[takeCoverAnim.name].speed = 0;
+		if(takeCoverAnim)
+			animation[takeCoverAnim.name].speed = 0;
 	}
 	
 	void resumeAnimation()
@@ -134,7 +134,8 @@ void Spark()
 		if(animation[attackAnim.name].speed == 0)
 		{
 			animation[attackAnim.name].speed = 1;
-			animation[takeCoverAnim.name].speed = 1;
+			if(takeCoverAnim)
+				animation[takeCoverAnim.name].speed = 1;
 		}
 	}
 

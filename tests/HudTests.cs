@@ -81,6 +81,11 @@ public class HudTests : LevelTest
 		Assert.Equal(0, AudioListener.volume);
 		Tap(0.347f, 0.37f);
 		Assert.Equal(1, PlayerPrefs.GetInt("Music"));
+		Assert.Equal(0, AudioListener.volume);
+		Tap(0.57f, 0.37f);
+		Tap(0.347f, 0.37f);
+		Assert.Equal(1, AudioListener.volume);
+		Assert.False(Get<AudioSource>("CameraShifter").isPlaying);
 		Tap(0.585f, 0.62f);
 		Assert.Equal(2, PlayerPrefs.GetInt("Sensitivity"));
 		Tap(0.2f, 0.62f);
@@ -145,6 +150,7 @@ public class HudTests : LevelTest
 		Click("texPause");
 		Assert.True(GamePlay.isPause);
 		Assert.True(Drawn("gamePause"));
+		Assert.Equal(0, Time.timeScale);
 		Assert.False(Get<FPSInputController>("Player").enabled);
 		Assert.False(Get<GunHanddle>("Player").enabled);
 		Tap(0.27f, 0.62f);

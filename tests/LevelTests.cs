@@ -115,19 +115,25 @@ public class LevelTests : LevelTest
 	public void EnemiesHoldWhilePaused()
 	{
 		Start();
+		MarineTroopHitDownToRun mafia = Get<MarineTroopHitDownToRun>("Mafia");
+		mafia.terroristPoints = new Transform[0];
+		mafia.takeCoverAnim = null;
 		Key(KeyCode.Escape);
 		Vector3 start = Get<Transform>("Terrorist").position;
 		Frames(60);
 		Assert.Equal(start, Get<Transform>("Terrorist").position);
 		Tap(0.74f, 0.695f);
+		Tap(0.27f, 0.62f);
 		Frames(120);
 		Assert.True(Count("Bullet(Clone)") > 0);
 		Key(KeyCode.Escape);
 		start = Get<Transform>("Terrorist").position;
+		int bullets = Count("Bullet(Clone)");
 		Frames(400);
 		Assert.Equal(start, Get<Transform>("Terrorist").position);
-		Assert.Equal(0, Count("Bullet(Clone)"));
+		Assert.Equal(bullets, Count("Bullet(Clone)"));
 		Assert.Equal(0, Get<Animation>("Mafia")["attack"].speed);
+		Assert.Equal(0, Logged("changePosition") + Logged("Animation()"));
 	}
 
 	[Fact]
@@ -167,6 +173,19 @@ public class LevelTests : LevelTest
 		PlayerPrefs.SetString("SoundOn", "False");
 		Start();
 		Frames(90);
+		Assert.True(Count("Explosion(Clone)") > 0);
+		Assert.Equal(0, Logged("rocketHit"));
+	}
+
+	[Fact]
+	public void RocketHittingAnUntaggedObjectIsHiddenAndExplodes()
+	{
+		Start();
+		GameObject wall = new GameObject("Wall");
+		wall.transform.position = new Vector3(5, 4.5f, 15);
+		wall.AddComponent<Collider>().radius = 3;
+		Frames(90);
+		Assert.Contains(Host.Objects, g => g.name == "Rocket(Clone)" && !g.activeSelf);
 		Assert.True(Count("Explosion(Clone)") > 0);
 		Assert.Equal(0, Logged("rocketHit"));
 	}
@@ -234,6 +253,8 @@ public class LevelTests : LevelTest
 		Frames(1);
 		Assert.True(boss.transform.Find("BossIndicator").renderer.enabled);
 		Assert.True(Drawn("enemyHealthFG"));
+		Vector3 top = Camera.main.WorldToScreenPoint(Get<Transform>("Mafia").position + Vector3.up);
+		Assert.Contains(Host.Drawn, item => item.Text == "enemyHealthFG" && System.Math.Abs(item.Rect.y - (Screen.height - top.y)) < 1);
 	}
 
 	[Fact]
