@@ -470,7 +470,7 @@ public class GamePlayScript : MonoBehaviour {
 			// Health
 			if(!useHealthPack)
 			{
-				if(GUI.Button(new Rect(healthPackWidthPos, healthPackHeightPos, healthPackWidth, healthPackHeight), HealthPacks, pauseMenuSkin.customStyles[0]) || Input.GetKeyDown(KeyCode.H))
+				if(GUI.Button(new Rect(healthPackWidthPos, healthPackHeightPos, healthPackWidth, healthPackHeight), HealthPacks, pauseMenuSkin.customStyles[0]) || (Input.GetKeyDown(KeyCode.H) && Event.current.type == EventType.Repaint))
 				{
 					useHealthPack = false;
 					if(PlayerPrefs.GetInt("HealthPacks") > 0)
@@ -608,6 +608,7 @@ public class GamePlayScript : MonoBehaviour {
 	{
 		showCashOnKill = false;
 		cashPerKill = 0;
+		CancelInvoke("showFalse");
 	}
 	bool blink;
 	void Blinking()

@@ -170,10 +170,11 @@ public class LeaderboardAchievement : MonoBehaviour
 			{
 						if(!Social.localUser.authenticated)
 						{
-							Social.localUser.Authenticate ((bool success) => {});
+							Social.localUser.Authenticate ((bool success) => { if(success) Social.ShowAchievementsUI(); });
 							
 						}
-						Social.ShowAchievementsUI();
+						else
+							Social.ShowAchievementsUI();
 			}
 
 			if(PlayerPrefs.GetInt("PostScore") == 1 && Social.localUser.authenticated)
@@ -190,9 +191,10 @@ public class LeaderboardAchievement : MonoBehaviour
 			{
 						if(!Social.localUser.authenticated)
 						{
-							Social.localUser.Authenticate ((bool success) => {});
+							Social.localUser.Authenticate ((bool success) => { if(success) Social.ShowLeaderboardUI(); });
 						}
-						Social.ShowLeaderboardUI();
+						else
+							Social.ShowLeaderboardUI();
 			}
 
 

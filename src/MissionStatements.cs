@@ -16,13 +16,13 @@ public class MissionStatements : MonoBehaviour {
 	/// </summary>
 	[HideInInspector]
 	public string[] MissionStatement = new string[10]{
-		"Kill Ex. Captain Jack,\n who was the head of security in Air Force\n and is going to handover the secret information" +
+		"Kill Ex. Captain Jack,\n who was the head of security in Air Force\n and is going to handover the secret information " +
 			"to the neighbor rival country. He has been secured in a camp"+
 			" by the rebellions. Kill him and take the documents.",
 			
 		
 		"Kill Ex. Major Charlie, he was the security chief in nuclear power plants " +
-			"and knows the secret"+
+			"and knows the secret "+
 			"of Uranium deposits of the country. He has betrayed the country " +
 			"and prefers personal interests "+
 			"over national security. Kill him to secure the information and give a"+
@@ -52,7 +52,7 @@ public class MissionStatements : MonoBehaviour {
 			
 			
 		
-		"Kill International DON Mr. Gonzalez. He is the head of Drug Mafia and a cancer to the world."+
+		"Kill International DON Mr. Gonzalez. He is the head of Drug Mafia and a cancer to the world. "+
 			"He has destroyed the youth and leading the world toward destruction.",
 			
 		

@@ -155,6 +155,7 @@ namespace UnityEngine
 		/// <summary>Calls the method by name on game time; goes on while disabled and ends with the object.</summary>
 		public void Invoke(string methodName, float time) { Host.Invoke(this, methodName, time, -1); }
 		public void InvokeRepeating(string methodName, float time, float repeatRate) { Host.Invoke(this, methodName, time, repeatRate); }
+		public void CancelInvoke(string methodName) { Host.CancelInvoke(this, methodName); }
 	}
 
 	/// <summary>Position and rotation are kept local to the parent; scale does not reach the children.</summary>

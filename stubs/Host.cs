@@ -74,8 +74,7 @@ namespace UnityEngine
 			foreach (var call in invokes.ToArray())
 				if (call.target.destroyed || call.due <= Time.time)
 				{
-					invokes.Remove(call);
-					if (call.target.destroyed)
+					if (!invokes.Remove(call) || call.target.destroyed)
 						continue;
 					if (call.rate >= 0)
 						invokes.Add((call.target, call.method, call.due + call.rate, call.rate));
@@ -108,6 +107,7 @@ namespace UnityEngine
 		}
 
 		internal static void Invoke(MonoBehaviour target, string method, float time, float rate) { invokes.Add((target, method, Time.time + time, rate)); }
+		internal static void CancelInvoke(MonoBehaviour target, string method) { invokes.RemoveAll(call => call.target == target && call.method == method); }
 
 		internal static void Destroy(Object obj, float t) { doomed.Add((obj, Time.time + t)); }
 

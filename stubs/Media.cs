@@ -91,6 +91,15 @@ namespace UnityEngine
 		public GUIStyle horizontalSlider = new GUIStyle(), horizontalSliderThumb = new GUIStyle(), verticalSliderThumb = new GUIStyle();
 	}
 
+	public enum EventType { Repaint }
+
+	/// <summary>The host calls OnGUI once a frame, as the repaint.</summary>
+	public class Event
+	{
+		public static Event current = new Event();
+		public EventType type = EventType.Repaint;
+	}
+
 	/// <summary>A control takes this frame's press when it is the first drawn under it.</summary>
 	public static class GUI
 	{
