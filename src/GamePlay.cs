@@ -150,7 +150,7 @@ public class GamePlay : MonoBehaviour
 
 				if (playerHealth <= 0) {
 						Debug.Log ("Game Over");
-						((FPSInputController)fpsInputController).enabled = false;
+						fpsInputController.enabled = false;
 						if (isDeathAds == false) {
 								PlayerPrefs.SetInt ("GameOver", 1);
 								isDeathAds = true;
@@ -178,9 +178,9 @@ public class GamePlay : MonoBehaviour
 					if (GUI.Button (new Rect (Screen.width * 0.394f, Screen.height * 0.35f, Screen.width * 0.18f, Screen.height * 0.08f), "", guiSkin.customStyles [5])) {
 						Time.timeScale = 1;
 						Application.LoadLevel (Application.loadedLevel);
-						((FPSController)fpsController).enabled=true;
-						((FPSInputController)fpsInputController).enabled=true;
-						((GunHanddle)gunHandle).enabled=true;
+						fpsController.enabled=true;
+						fpsInputController.enabled=true;
+						gunHandle.enabled=true;
 						isHideCrossOver = false;
 				}
 		}
@@ -245,9 +245,9 @@ public class GamePlay : MonoBehaviour
 							AudioListener.volume =1;
 				isPause = false;
 				Time.timeScale = 1;
-				((FPSController)fpsController).enabled = true;
-				((FPSInputController)fpsInputController).enabled = true;
-				((GunHanddle)gunHandle).enabled = true;
+				fpsController.enabled = true;
+				fpsInputController.enabled = true;
+				gunHandle.enabled = true;
 				isHideCrossOver = false;
 
 		}
@@ -258,9 +258,9 @@ public class GamePlay : MonoBehaviour
 					isPause = false;
 					print ("Restart");
 						Application.LoadLevel (Application.loadedLevel);
-				((FPSController)fpsController).enabled=true;
-						((FPSInputController)fpsInputController).enabled=true;
-						((GunHanddle)gunHandle).enabled=true;
+				fpsController.enabled=true;
+						fpsInputController.enabled=true;
+						gunHandle.enabled=true;
 				isHideCrossOver = false;
 				}
 					if (GUI.Button (new Rect ((Screen.width * 0.6f),Screen.height * 0.58f ,Screen.width * 0.18f , Screen.height * 0.08f),"",guiSkin.customStyles[6] ))	
@@ -285,9 +285,9 @@ public class GamePlay : MonoBehaviour
 		if ( GUI.Button(new Rect (SW * 0.025f , SH * 0.0389f,SW * 0.24f , SH*0.15f),texPause,guiSkin.customStyles[0]) || Input.GetKeyDown(KeyCode.Escape))	
 		{
 			isPause = true;
-			((FPSController)fpsController).enabled = false;
-			((FPSInputController)fpsInputController).enabled = false;
-			((GunHanddle)gunHandle).enabled = false;
+			fpsController.enabled = false;
+			fpsInputController.enabled = false;
+			gunHandle.enabled = false;
 			isHideCrossOver = true;
 
 			PlayerPrefs.SetInt("Pause",1);

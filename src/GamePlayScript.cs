@@ -592,7 +592,7 @@ public class GamePlayScript : MonoBehaviour {
 	
 	float healthDivider(int currentHealth)
 	{
-		return playerHealthBar.width * Screen.width * ((((float)currentHealth)*0.001f) * healthBarWidthFactor);
+		return playerHealthBar.width * Screen.width * ((currentHealth*0.001f) * healthBarWidthFactor);
 	}
 	
 	void playBackgroundMusic()
