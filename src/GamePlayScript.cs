@@ -73,7 +73,7 @@ public class GamePlayScript : MonoBehaviour {
 	public bool isLevelClear;
 	
 	float zoomvalue;
-	Gun GEnable;
+	Gun gun;
 	
 	private bool useHealthPack;
 	bool displayHealth;
@@ -107,7 +107,7 @@ public class GamePlayScript : MonoBehaviour {
 		pauseAD = false;
 		RequestInterstitial();
 		
-		GEnable = FindObjectOfType(typeof(Gun)) as Gun;
+		gun = FindObjectOfType(typeof(Gun)) as Gun;
 		FirstPerson = GameObject.Find("Player");
 		
 		// Dynamic Location for the GUI
@@ -357,7 +357,7 @@ public class GamePlayScript : MonoBehaviour {
 			// Yes
 			if(GUI.Button(new Rect(Screen.width * 0.25f, Screen.height * 0.55f, Screen.width * 0.2f, Screen.height * 0.1f), "", pauseMenuSkin.customStyles[2]))
 			{
-				PlayerPrefs.SetInt("AmmoPacks", PlayerPrefs.GetInt("AmmoPacks") + GEnable.Clip);
+				PlayerPrefs.SetInt("AmmoPacks", PlayerPrefs.GetInt("AmmoPacks") + gun.Clip);
 				Application.LoadLevel(0);
 				Load();	
 			}
@@ -380,7 +380,7 @@ public class GamePlayScript : MonoBehaviour {
 			// Retry
 			if(GUI.Button(new Rect(Screen.width * 0.25f, Screen.height * 0.55f, Screen.width * 0.2f, Screen.height * 0.1f), "", pauseMenuSkin.customStyles[2]))
 			{
-				PlayerPrefs.SetInt("AmmoPacks", PlayerPrefs.GetInt("AmmoPacks") + GEnable.Clip);
+				PlayerPrefs.SetInt("AmmoPacks", PlayerPrefs.GetInt("AmmoPacks") + gun.Clip);
 				PlayerPrefs.SetInt("AdIndicator", PlayerPrefs.GetInt("AdIndicator") + 1);
 				Application.LoadLevel(Application.loadedLevel);
 				Load();	
@@ -389,7 +389,7 @@ public class GamePlayScript : MonoBehaviour {
 			// Quit
 			if(GUI.Button(new Rect(Screen.width * 0.55f, Screen.height * 0.55f, Screen.width * 0.2f, Screen.height * 0.1f), "", pauseMenuSkin.customStyles[3]))
 			{
-				PlayerPrefs.SetInt("AmmoPacks", PlayerPrefs.GetInt("AmmoPacks") + GEnable.Clip);
+				PlayerPrefs.SetInt("AmmoPacks", PlayerPrefs.GetInt("AmmoPacks") + gun.Clip);
 				PlayerPrefs.SetInt("AdIndicator", PlayerPrefs.GetInt("AdIndicator") + 1);
 				Application.LoadLevel(0);
 				Load();	
@@ -431,7 +431,7 @@ public class GamePlayScript : MonoBehaviour {
 			if(GUI.Button(new Rect(Screen.width * 0.25f, Screen.height * 0.55f, Screen.width * 0.2f, Screen.height * 0.1f), "", pauseMenuSkin.customStyles[2]))
 			{
 				PlayerPrefs.SetInt("AdIndicator", PlayerPrefs.GetInt("AdIndicator") + 1);
-				PlayerPrefs.SetInt("AmmoPacks", PlayerPrefs.GetInt("AmmoPacks") + GEnable.Clip);
+				PlayerPrefs.SetInt("AmmoPacks", PlayerPrefs.GetInt("AmmoPacks") + gun.Clip);
 				PlayerPrefs.SetInt("Cash", PlayerPrefs.GetInt("Cash") + 50 + Application.loadedLevel*10);
 				PlayerPrefs.SetInt("TotalCash", PlayerPrefs.GetInt("TotalCash") + 50 + Application.loadedLevel*10);
 				Application.LoadLevel(Application.loadedLevel);
@@ -444,7 +444,7 @@ public class GamePlayScript : MonoBehaviour {
 				PlayerPrefs.SetInt("AdIndicator", PlayerPrefs.GetInt("AdIndicator") + 1);
 				PlayerPrefs.SetInt("Cash", PlayerPrefs.GetInt("Cash") + 50 + Application.loadedLevel*10);
 				PlayerPrefs.SetInt("TotalCash", PlayerPrefs.GetInt("TotalCash") + 50 + Application.loadedLevel*10);
-				PlayerPrefs.SetInt("AmmoPacks", PlayerPrefs.GetInt("AmmoPacks") + GEnable.Clip);
+				PlayerPrefs.SetInt("AmmoPacks", PlayerPrefs.GetInt("AmmoPacks") + gun.Clip);
 				Application.LoadLevel(0);
 				Load();	
 			}
@@ -545,18 +545,18 @@ public class GamePlayScript : MonoBehaviour {
 				}
 			}
 			
-			if(FirstPerson.activeInHierarchy && GEnable.Zooming)
+			if(FirstPerson.activeInHierarchy && gun.Zooming)
 			{
 				zoomvalue = GUI.VerticalSlider(new Rect(healthPackWidthPos + healthPackWidth*0.25f, healthPackHeightPos + healthPackHeight * 1.2f, Screen.width * 0.05f, Screen.height * 0.4f), zoomvalue, 10.0f, 0.0f);
 				
 				if(zoomvalue >= 7.5f)
-					GEnable.ZoomDeltaOverride(3);
+					gun.ZoomDeltaOverride(3);
 				else if(zoomvalue >= 5f)
-					GEnable.ZoomDeltaOverride(2);
+					gun.ZoomDeltaOverride(2);
 				else if(zoomvalue >= 2.5)
-					GEnable.ZoomDeltaOverride(1);
+					gun.ZoomDeltaOverride(1);
 				else
-					GEnable.ZoomDeltaOverride(0);
+					gun.ZoomDeltaOverride(0);
 			}
 			
 			GUI.DrawTexture(new Rect(leftTimerOffset, pauseStartHeightPosition, timerWidth, timerHeight), timeTexture);
@@ -564,10 +564,10 @@ public class GamePlayScript : MonoBehaviour {
 			GUI.DrawTexture(new Rect(leftHealthBarOffset, topHealthBarOffset, healthDivider(PlayerHealth), healthBarHeight), playerHealthBar);
 			GUI.DrawTexture(new Rect(leftHealthBGOffset, pauseStartHeightPosition, healthBGWidth, healthBGHeight), playerHealthBackground);
 			GUI.DrawTexture(new Rect(reloadTexWidthPos, pauseStartHeightPosition, reloadTexWidth, reloadTexHeight), AmmoTex);
-			GUI.Label(new Rect(reloadTexWidthPos + reloadTexWidth*0.25f, pauseStartHeightPosition + reloadTexHeight * 0.85f, 1,1), GEnable.Clip.ToString() + " / " + PlayerPrefs.GetInt("AmmoPacks").ToString(), pauseMenuSkin.customStyles[4]);
+			GUI.Label(new Rect(reloadTexWidthPos + reloadTexWidth*0.25f, pauseStartHeightPosition + reloadTexHeight * 0.85f, 1,1), gun.Clip.ToString() + " / " + PlayerPrefs.GetInt("AmmoPacks").ToString(), pauseMenuSkin.customStyles[4]);
 		}
 		
-		if(GEnable.AmmoPack <= 0 && !isPause)
+		if(gun.AmmoPack <= 0 && !isPause)
 		{
 			if(blinking)
 			{
