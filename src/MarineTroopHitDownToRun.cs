@@ -346,7 +346,7 @@ void Spark()
 				      // Every caller sets localSpeed to 0 first, so forward is zero and the body
 				      // keeps its position.
 				      Vector3 forward = _me.TransformDirection(0, 0, localSpeed);
-				      rigidbody.MovePosition(new Vector3(rigidbody.position.x, rigidbody.position.y, rigidbody.position.z) + forward * Time.deltaTime);
+				      rigidbody.MovePosition(rigidbody.position + forward * Time.deltaTime);
 			
 		          // The attack clip is not restarted while playingHitAnim is true.
 		          if(!gameObject.GetComponent<StatusSniper>().playingHitAnim)
